@@ -1,0 +1,23 @@
+using HarmonyLib;
+using Verse;
+using UnityEngine;
+
+namespace MiteVia
+{
+    [HarmonyPatch(typeof(PawnNameColorUtility))]
+    [HarmonyPatch("PawnNameColorOf")]
+    public static class HarmonyPathces_PawnNameColorOf
+    {
+        [HarmonyPostfix]
+        private static void Postfix(Pawn pawn, Color ___ColorColony, ref Color __result)
+        {
+            // Only replaces the default colony color, so other name colors the game assigns still
+            // win.
+            if (pawn.IsColonist && __result == ___ColorColony)
+            {
+                var cncomp = pawn.GetComp<ColorfulNameComp>();
+                __result = cncomp.GetColor();
+            }
+        }
+    }
+}

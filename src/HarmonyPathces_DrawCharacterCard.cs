@@ -49,7 +49,7 @@ namespace MiteVia
 		private static void DrawButton(ref float num, Pawn pawn)
 		{
 			Rect rect = new Rect(num, 0, 30, 30);
-			TooltipHandler.TipRegionByKey(rect, "MiteVia".Translate());
+			TooltipHandler.TipRegionByKey(rect, "MiteVia");
 			if (Widgets.ButtonImage(rect, button))
 			{
 				Find.WindowStack.Add(new Dialog_ColorPawn(pawn));

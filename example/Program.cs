@@ -23,12 +23,7 @@ Console.WriteLine($"Name colors: Ann {PawnNameColorOf(ann)}, Bob {PawnNameColorO
 var rgb = args.Length == 3 ? args : new[] { "255", "128", "0" };
 Console.WriteLine($"Ann after typing and OK: {Game.ChooseColor(ann, true, rgb)}");
 Console.WriteLine($"Ann after 0 0 0 and Cancel: {Game.ChooseColor(ann, false, "0", "0", "0")}, Bob {PawnNameColorOf(bob)}");
-Scribe.mode = LoadSaveMode.Saving;
-Scribe.node = new XElement("Pawn");
-ann.ExposeData();
-var loaded = new Pawn(Game.Human) { IsColonist = true };
-Scribe.mode = LoadSaveMode.LoadingVars;
-loaded.ExposeData();
+var loaded = Game.SaveAndLoad(ann);
 Console.WriteLine($"Ann saved: {Scribe.node}\nloaded into a new pawn: {PawnNameColorOf(loaded)}");
 
 public static class Game
@@ -61,5 +56,17 @@ public static class Game
             Find.WindowStack.WindowStackOnGUI();
         }
         return PawnNameColorOf(pawn);
+    }
+
+    // Saves the pawn into Scribe.node and loads that into a new colonist.
+    public static Pawn SaveAndLoad(Pawn pawn)
+    {
+        Scribe.mode = LoadSaveMode.Saving;
+        Scribe.node = new XElement("Pawn");
+        pawn.ExposeData();
+        var loaded = new Pawn(Human) { IsColonist = true };
+        Scribe.mode = LoadSaveMode.LoadingVars;
+        loaded.ExposeData();
+        return loaded;
     }
 }

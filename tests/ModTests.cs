@@ -1,5 +1,4 @@
 using System.Linq;
-using System.Xml.Linq;
 using HarmonyLib;
 using UnityEngine;
 using Verse;
@@ -51,13 +50,8 @@ public class ModTests
     {
         var pawn = Colonist();
         Game.ChooseColor(pawn, true, "10", "20", "30");
-        Scribe.mode = LoadSaveMode.Saving;
-        Scribe.node = new XElement("Pawn");
-        pawn.ExposeData();
+        var loaded = Game.SaveAndLoad(pawn);
         Assert.Equal("rgb", string.Concat(Scribe.node.Elements().Select(e => e.Name)));
-        var loaded = Colonist();
-        Scribe.mode = LoadSaveMode.LoadingVars;
-        loaded.ExposeData();
         Assert.Equal(new Color32(10, 20, 30, 255), PawnNameColorOf(loaded));
     }
 }

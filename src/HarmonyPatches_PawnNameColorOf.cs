@@ -6,7 +6,7 @@ namespace MiteVia
 {
     [HarmonyPatch(typeof(PawnNameColorUtility))]
     [HarmonyPatch("PawnNameColorOf")]
-    public static class HarmonyPathces_PawnNameColorOf
+    public static class HarmonyPatches_PawnNameColorOf
     {
         [HarmonyPostfix]
         private static void Postfix(Pawn pawn, Color ___ColorColony, ref Color __result)

@@ -9,7 +9,7 @@ namespace MiteVia
 {
 	[HarmonyPatch(typeof(CharacterCardUtility))]
 	[HarmonyPatch("DrawCharacterCard")]
-	public static class HarmonyPathces_DrawCharacterCard
+	public static class HarmonyPatches_DrawCharacterCard
 	{
 		[HarmonyTranspiler]
 		private static IEnumerable<CodeInstruction> Transpiler(IEnumerable<CodeInstruction> codes, ILGenerator il)
@@ -40,7 +40,7 @@ namespace MiteVia
 					yield return new CodeInstruction(OpCodes.Ldloc_1);
 					yield return new CodeInstruction(OpCodes.Ldfld, AccessTools.Field(outerClosure, "CS$<>8__locals1"));
 					yield return new CodeInstruction(OpCodes.Ldfld, AccessTools.Field(innerClosure, "pawn"));
-					yield return new CodeInstruction(OpCodes.Call, AccessTools.Method(typeof(HarmonyPathces_DrawCharacterCard), nameof(DrawButton)));
+					yield return new CodeInstruction(OpCodes.Call, AccessTools.Method(typeof(HarmonyPatches_DrawCharacterCard), nameof(DrawButton)));
 				}
 			}
 			yield break;

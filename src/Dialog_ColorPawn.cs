@@ -53,7 +53,7 @@ namespace MiteVia
             Widgets.TextFieldNumeric<int>(new Rect(f(8), h(8), f(6), h(3)), ref blue, ref blues, 0, 255);
 
             // Rebuilt every frame so the preview swatch follows the fields before OK is pressed.
-            nowColor = new Color32((byte)red, (byte)green, (byte)blue, (byte)255);
+            nowColor = new Color32((byte)red, (byte)green, (byte)blue, 255);
 
             // Cancel discards edits because the component is only written under OK.
             if (Widgets.ButtonText(new Rect(f(0), h(12), f(7), h(4)), "Cancel", true, false, true))

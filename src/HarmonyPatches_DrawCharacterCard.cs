@@ -43,7 +43,6 @@ namespace MiteVia
 					yield return new CodeInstruction(OpCodes.Call, AccessTools.Method(typeof(HarmonyPatches_DrawCharacterCard), nameof(DrawButton)));
 				}
 			}
-			yield break;
 		}
 
 		private static void DrawButton(ref float num, Pawn pawn)

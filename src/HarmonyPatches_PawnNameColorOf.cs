@@ -15,8 +15,7 @@ namespace MiteVia
             // win.
             if (pawn.IsColonist && __result == ___ColorColony)
             {
-                var cncomp = pawn.GetComp<ColorfulNameComp>();
-                __result = cncomp.GetColor();
+                __result = pawn.GetComp<ColorfulNameComp>().GetColor();
             }
         }
     }

@@ -18,7 +18,7 @@ namespace MiteVia
 			// renumbers them breaks these lookups.
 			var outerClosure = AccessTools.FirstInner(typeof(CharacterCardUtility), x => x.Name.Contains("14_1"));
 			var innerClosure = AccessTools.FirstInner(typeof(CharacterCardUtility), x => x.Name.Contains("14_0"));
-			bool Check = false;
+			bool sawIsColonist = false;
 
 			foreach (var code in codes)
 			{
@@ -26,14 +26,14 @@ namespace MiteVia
 
 				if (code.opcode == OpCodes.Callvirt && code.operand.ToString().Contains("IsColonist"))
 				{
-					Check = true;
+					sawIsColonist = true;
 				}
 
 				// Inserts right after the first short false-branch following the IsColonist call,
 				// so the button is drawn only for colonists.
-				if (code.opcode == OpCodes.Brfalse_S && Check)
+				if (code.opcode == OpCodes.Brfalse_S && sawIsColonist)
 				{
-					Check = false;
+					sawIsColonist = false;
 					// Local slot 11 is assumed to hold the running x position that DrawButton
 					// receives by reference.
 					yield return new CodeInstruction(OpCodes.Ldloca_S, 11);

@@ -44,13 +44,13 @@ namespace MiteVia
             Widgets.Label(new Rect(f(5), h(0), f(4), h(3)), "Red");
             // The string buffer keeps the typed text between frames; the field clamps the int to
             // 0..255, keeping the byte cast exact.
-            Widgets.TextFieldNumeric<int>(new Rect(f(8), h(0), f(6), h(3)), ref red, ref reds, 0, 255);
+            Widgets.TextFieldNumeric<int>(new Rect(f(8), h(0), f(6), h(3)), ref red, ref redText, 0, 255);
 
             Widgets.Label(new Rect(f(5), h(4), f(4), h(3)), "Green");
-            Widgets.TextFieldNumeric<int>(new Rect(f(8), h(4), f(6), h(3)), ref green, ref greens, 0, 255);
+            Widgets.TextFieldNumeric<int>(new Rect(f(8), h(4), f(6), h(3)), ref green, ref greenText, 0, 255);
 
             Widgets.Label(new Rect(f(5), h(8), f(4), h(3)), "Blue");
-            Widgets.TextFieldNumeric<int>(new Rect(f(8), h(8), f(6), h(3)), ref blue, ref blues, 0, 255);
+            Widgets.TextFieldNumeric<int>(new Rect(f(8), h(8), f(6), h(3)), ref blue, ref blueText, 0, 255);
 
             // Rebuilt every frame so the preview swatch follows the fields before OK is pressed.
             nowColor = new Color32((byte)red, (byte)green, (byte)blue, 255);
@@ -82,11 +82,11 @@ namespace MiteVia
         private Pawn pawn;
         private ColorfulNameComp cncomp;
         private Color32 nowColor;
-        private string reds;
+        private string redText;
         private int red;
-        private string greens;
+        private string greenText;
         private int green;
-        private string blues;
+        private string blueText;
         private int blue;
     }
 }
